@@ -158,4 +158,16 @@ namespace KeybindsConfigEditor
             return "[" + Name + "]";
         }
     }
+
+    public class IniValue
+    {
+        public string Name;
+        public string Value;
+
+        public IniValue(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+    }
 }
